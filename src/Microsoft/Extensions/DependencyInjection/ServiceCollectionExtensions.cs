@@ -4,11 +4,23 @@ using System;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
+using VelraTro.Security.Upstream.GZ;
 
 namespace Microsoft.Extensions.DependencyInjection
 {
     public static class ServiceCollectionExtensions
     {
+        /// <summary>
+        /// Registers the GZ provider: its named HttpClient with the retry policy, the service and
+        /// the maps of AutoMapperConfigure.
+        /// </summary>
+        public static IServiceCollection AddRealNameServiceGZ(this IServiceCollection services)
+        {
+            services.AddHttpClient(RealNameService.ProviderName).AddPolicyHandler(GetRetryPolicy(3));
+            services.AddAutoMapper(configuration => configuration.AddProfile<AutoMapperConfigure>());
+            return services.AddTransient<RealNameService>();
+        }
+
         private static IAsyncPolicy<HttpResponseMessage> GetRetryPolicy(int retryCount)
         {
             // Retries transient failures (network errors, 5xx, 408) plus the listed codes, waiting

@@ -2,7 +2,6 @@
 
 using System;
 using VelraTro.Security.Model;
-using VelraTro.Security.Model.DeclareV3;
 using System.Linq.Expressions;
 using System.Xml.Serialization;
 

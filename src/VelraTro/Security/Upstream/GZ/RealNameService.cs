@@ -1,4 +1,3 @@
-using VelraTro.Caching.Abstractions;
 using VelraTro.CAP;
 using VelraTro.Model;
 using VelraTro.Security.Model;
@@ -392,6 +391,47 @@ namespace VelraTro.Security.Upstream.GZ
             return result.IsSuccessful;
         }
 
+        /// <summary>
+        /// Sends the employee records, then the project-person records, then the contract records
+        /// that AddPersonnelItem builds; true only when every request sent succeeded.
+        /// </summary>
+        public override async Task<bool> PushPersonnelAsync(IEnumerable<PushPersonnelRequest> request, AuthInfo auth, CancellationToken cancellationToken = default)
+        {
+            EmployeeRequest employeeRequest = new EmployeeRequest();
+            ProjectPersonInfoRequest personRequest = new ProjectPersonInfoRequest();
+            ContractInfoRequest contractRequest = new ContractInfoRequest();
+            foreach (PushPersonnelRequest item in request)
+            {
+                AddPersonnelItem(item, employeeRequest, personRequest, contractRequest, auth);
+            }
+
+            bool employeeSuccessful = await PushItemsAsync(employeeRequest, item => item.Employee, auth);
+            bool personSuccessful = await PushItemsAsync(personRequest, item => item.ProjectPersonInfo, auth);
+            bool contractSuccessful = await PushItemsAsync(contractRequest, item => item.ContractInfo, auth);
+
+            return employeeSuccessful && personSuccessful && contractSuccessful;
+        }
+
+        /// <summary>
+        /// Sends a request that has items and records its result for each of them; an empty
+        /// request is not sent and counts as successful.
+        /// </summary>
+        private async Task<bool> PushItemsAsync<TItem>(BaseIEnumerableRequest<TItem> request, Func<TItem, ISyncItem> syncItem, AuthInfo auth)
+        {
+            if (!request.HasVal())
+            {
+                return true;
+            }
+
+            UpstreamResultMessage result = await RequestServerCommon(request, auth);
+            foreach (TItem item in request)
+            {
+                await SyncWriteResult(result, syncItem(item));
+            }
+
+            return result.IsSuccessful;
+        }
+
         private void AddPersonnelItem(PushPersonnelRequest item, EmployeeRequest employeeRequest, ProjectPersonInfoRequest personRequest, ContractInfoRequest contractRequest, AuthInfo auth)
         {
             string generalContractorCode = item.CorpCode;
@@ -659,6 +699,39 @@ namespace VelraTro.Security.Upstream.GZ
             return RequestServer(request, auth);
         }
 
+        /// <summary>
+        /// Looks the person up on the platform and pairs the attendance record with the record
+        /// found; a person the platform doesn't know goes without one.
+        /// </summary>
+        private async Task<PerAttendInfoRequest> SetPerAttendInfoRequestAsync(AttendanceItem item, AuthInfo auth)
+        {
+            ProjectPersonInfoItem projectPerson = await GetProjectPersonInfoAsync(new GetProjectPersonInfoRequest
+            {
+                ProjectId = item.ProjectId,
+                TeamId = item.TeamId,
+                IdCard = item.IDNum?.ToUpper().Value(),
+            }, auth);
+
+            return new PerAttendInfoRequest(new[]
+            {
+                new PerAttendItem
+                {
+                    AttendanceInfo = new AttendanceInfo
+                    {
+                        AttendTime = item.AttendTime.ToString("yyyy-MM-dd HH:mm:ss").Value(),
+                        AttendWay = item.AttendWay.Value(),
+                        Direction = item.Direction.Value(),
+                        SwipeRecentPhotos = item.Photo.ImageAbsoluteUri().Value(),
+                        Channel = item.Channel.Value(),
+                        Lon = item.Lon.Value(),
+                        Lat = item.Lat.Value(),
+                    },
+                    // The looked-up record and the request's record carry the same wire names.
+                    ProjectPersonInfo = JsonConvert.DeserializeObject<ProjectPersonInfo>(JsonConvert.SerializeObject(projectPerson, JsonSettings), JsonSettings),
+                }
+            });
+        }
+
         private async Task<ProjectPersonInfoItem> GetProjectPersonInfoAsync(GetProjectPersonInfoRequest request, AuthInfo auth)
         {
             // The cache key combines project, team and ID card number. A person in another team or
@@ -712,6 +785,21 @@ namespace VelraTro.Security.Upstream.GZ
                 result = await client.ExecuteAsyc<ResponseResult>(request, JsonSettings, false);
             }
             return result;
+        }
+
+        /// <summary>
+        /// Sends the request and turns the platform's answer into the result recorded per item.
+        /// </summary>
+        private async Task<UpstreamResultMessage> RequestServer<TReques>(TReques request, AuthInfo auth) where TReques : RequestBase
+        {
+            ResponseResult response = await RequestServerAsync(request, auth);
+            return new UpstreamResultMessage
+            {
+                Code = response.StatusCode,
+                Message = response.Message,
+                Error = response.Error,
+                IsSuccessful = response.IsSuccessful,
+            };
         }
         #endregion
 

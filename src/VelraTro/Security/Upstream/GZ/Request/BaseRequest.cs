@@ -12,7 +12,7 @@ namespace VelraTro.Security.Upstream.GZ.Request
         /// <summary>
         /// 服务起始域名
         /// </summary>
-        [Model.NotParameter]
+        [VelraTro.Security.Model.NotParameter]
         public override Uri EndPointBaseUri { get; set; }
     }
 }

@@ -1,4 +1,3 @@
-using VelraTro.Security.Model.Org;
 using Newtonsoft.Json;
 
 namespace VelraTro.Security.Upstream.GZ.Request

@@ -1,5 +1,4 @@
 using VelraTro.Security.Model.Labor;
-using VelraTro.Security.Model.Org;
 using Newtonsoft.Json;
 
 namespace VelraTro.Security.Upstream.GZ.Request

@@ -1,4 +1,3 @@
-using VelraTro.Security.Model.Org;
 using System.Collections.Generic;
 
 namespace VelraTro.Security.Upstream.GZ.Request

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using VelraTro.Security.Model.Pay;
 
 namespace VelraTro.Security.Upstream.GZ.Request
 {
