@@ -47,6 +47,21 @@ namespace VelraTro.Security.Upstream.GZ.Tests
         }
 
         [Fact]
+        public async Task PersonsWithoutATeamOrACorpNameAreStillSent()
+        {
+            PushPersonnelRequest withoutTeam = Person(1);
+            withoutTeam.Team = null;
+            withoutTeam.Constract = new Constract { Num = "LD-001" };
+            PushPersonnelRequest withoutCorpName = Person(2);
+            withoutCorpName.CorpName = null;
+
+            Assert.True(await Service.PushPersonnelAsync(new[] { withoutTeam, withoutCorpName }, Auth()));
+
+            Assert.Equal(new[] { null, "钢筋班" }, People.Select(person => (string)person["teamName"]));
+            Assert.Null(Assert.Single(Store.Items("uploadContractInfo"))["projectPerson"]["teamId"]);
+        }
+
+        [Fact]
         public async Task OffDutyPersonsLeaveTodayAndShortContractNumbersGetAPrefix()
         {
             PushPersonnelRequest off = Person(1);

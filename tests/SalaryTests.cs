@@ -41,6 +41,19 @@ namespace VelraTro.Security.Upstream.GZ.Tests
         }
 
         [Fact]
+        public async Task APaymentWithoutASalaryAccountIsSentWithoutAccountDetails()
+        {
+            PushSalaryRequest[] payments = Payments(1);
+            payments[0].SalaryAccount = null;
+
+            Assert.True(await Service.PushSalaryAsync(payments, Auth()));
+
+            JsonNode item = Assert.Single(Store.Items("uploadProvideSalaryInfo"));
+            Assert.Null(item["paySalaryAction"]);
+            Assert.Null(item["wageAccount"]["accountName"]);
+        }
+
+        [Fact]
         public async Task MoreThan100PaymentsGoInChunksOfHundredEachWithItsOwnBatch()
         {
             Assert.True(await Service.PushSalaryAsync(Payments(101), Auth()));

@@ -49,9 +49,7 @@ namespace Newtonsoft.Json.Converters
                     }
                     else
                     {
-                        // When parsing fails, TryParse has reset dt to DateTime.MinValue, so this
-                        // returns year 1, not the SqlDateTime minimum assigned above.
-                        return dt;
+                        return SqlDateTime.MinValue.Value;
                     }
                 }
             }

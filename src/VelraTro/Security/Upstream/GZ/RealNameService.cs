@@ -85,7 +85,7 @@ namespace VelraTro.Security.Upstream.GZ
             {
                 if (_jsonSettings is null)
                 {
-                    _jsonSettings = new JsonSerializerSettings()
+                    JsonSerializerSettings settings = new JsonSerializerSettings()
                     {
                         Formatting = Formatting.None,
                         TypeNameHandling = TypeNameHandling.None,
@@ -94,7 +94,8 @@ namespace VelraTro.Security.Upstream.GZ
                         NullValueHandling = NullValueHandling.Ignore,
                     };
 
-                    _jsonSettings.Converters.Add(new JsonDateTimeConverter());
+                    settings.Converters.Add(new JsonDateTimeConverter());
+                    _jsonSettings = settings;
                 }
                 return _jsonSettings;
             }
@@ -312,12 +313,12 @@ namespace VelraTro.Security.Upstream.GZ
                     WageAccount = new WageAccount()
                     {
                         Bank = GetBankName(item.SalaryAccount),
-                        AccountName = item.SalaryAccount.AccountName.Value(),
-                        AccountType = item.SalaryAccount.AccountType.Value(),
-                        SpecialAccountType = item.SalaryAccount.AccountCategory.Value(),
-                        SalaryPayChannel = item.SalaryAccount.DistributionChannel.Value(),
-                        AccountNo = item.SalaryAccount.BankCardNum.Value(),
-                        BankName = item.SalaryAccount.BranchName.Value(),
+                        AccountName = item.SalaryAccount?.AccountName.Value(),
+                        AccountType = item.SalaryAccount?.AccountType.Value(),
+                        SpecialAccountType = item.SalaryAccount?.AccountCategory.Value(),
+                        SalaryPayChannel = item.SalaryAccount?.DistributionChannel.Value(),
+                        AccountNo = item.SalaryAccount?.BankCardNum.Value(),
+                        BankName = item.SalaryAccount?.BranchName.Value(),
                     },
                     ProjectPersonInfo = new ProjectPersonInfo()
                     {
@@ -494,9 +495,10 @@ namespace VelraTro.Security.Upstream.GZ
                     eleSchool = "不限";
                     break;
             }
-            // Team names are prefixed with the corp name unless they already start with it,
-            // compared case-insensitively. This also changes the caller's Team object in place.
-            if (item.Team.HasVal() && !item.Team.Name.StartsWith(item.CorpName, StringComparison.OrdinalIgnoreCase))
+            // Team names are prefixed with the corp name, where there is one, unless they already
+            // start with it, compared case-insensitively. This also changes the caller's Team
+            // object in place.
+            if (item.Team.HasVal() && item.CorpName.HasVal() && !item.Team.Name.StartsWith(item.CorpName, StringComparison.OrdinalIgnoreCase))
             {
                 item.Team.Name = item.CorpName + item.Team.Name;
             }
@@ -569,17 +571,17 @@ namespace VelraTro.Security.Upstream.GZ
                         WageCriterion = item.Salary.SalaryAmount.ToString("F2"),
                         WhetherOnJob = (item.Status == PersonnelStatus.InService).GetBooleanText(),
                         WhetherOnDuty = (item.Status == PersonnelStatus.InService).GetBooleanText(),
-                        TeamId = item.Team.Id.ToString().Value(),
-                        TeamName = item.Team.Name.Value(),
-                        ApproachDate = item.Team.EntryTime.Date.HasVal() ? item.Team.EntryTime.ToString("yyyy-MM-dd HH:mm:ss").Value() : null,
-                        DepartureDate = item.Team.ExitTime.Date.HasVal() ? item.Team.ExitTime.ToString("yyyy-MM-dd HH:mm:ss") : null,
+                        TeamId = item.Team?.Id.ToString().Value(),
+                        TeamName = item.Team?.Name.Value(),
+                        ApproachDate = item.Team.HasVal() && item.Team.EntryTime.Date.HasVal() ? item.Team.EntryTime.ToString("yyyy-MM-dd HH:mm:ss").Value() : null,
+                        DepartureDate = item.Team.HasVal() && item.Team.ExitTime.Date.HasVal() ? item.Team.ExitTime.ToString("yyyy-MM-dd HH:mm:ss") : null,
                         DepartureAffirmUrl = item.Status != PersonnelStatus.InService ? _departureAffirmUrl : null,
-                        LeaderName = item.Team.TeamLeaderName.Value(),
-                        LeaderPhone = item.Team.TeamLeaderPhone.Value(),
-                        LeaderIdCardNum = item.Team.TeamLeaderIDNum?.ToUpper().Value(),
-                        PrincipalName = item.Team.BossName.Value(),
-                        PrincipalPhone = item.Team.BossPhone.Value(),
-                        PrincipalIdCard = item.Team.BossIdCardId?.ToUpper().Value(),
+                        LeaderName = item.Team?.TeamLeaderName.Value(),
+                        LeaderPhone = item.Team?.TeamLeaderPhone.Value(),
+                        LeaderIdCardNum = item.Team?.TeamLeaderIDNum?.ToUpper().Value(),
+                        PrincipalName = item.Team?.BossName.Value(),
+                        PrincipalPhone = item.Team?.BossPhone.Value(),
+                        PrincipalIdCard = item.Team?.BossIdCardId?.ToUpper().Value(),
                         Name = item.IDCard.Name.Value(),
                         IdCard = item.IDCard.IDNum.ToUpper().Value(),
                         Gender = item.IDCard.Gender.GetText().Value(),
@@ -655,17 +657,17 @@ namespace VelraTro.Security.Upstream.GZ
                         WageCriterion = item.Salary.SalaryAmount.ToString("F2"),
                         WhetherOnJob = (item.Status == PersonnelStatus.InService).GetBooleanText(),
                         WhetherOnDuty = (item.Status == PersonnelStatus.InService).GetBooleanText(),
-                        TeamId = item.Team.Id.ToString().Value(),
-                        TeamName = item.Team.Name.Value(),
-                        ApproachDate = item.Team.EntryTime.Date.HasVal() ? item.Team.EntryTime.ToString("yyyy-MM-dd HH:mm:ss").Value() : null,
-                        DepartureDate = item.Team.ExitTime.Date.HasVal() ? item.Team.ExitTime.ToString("yyyy-MM-dd") : null,
+                        TeamId = item.Team?.Id.ToString().Value(),
+                        TeamName = item.Team?.Name.Value(),
+                        ApproachDate = item.Team.HasVal() && item.Team.EntryTime.Date.HasVal() ? item.Team.EntryTime.ToString("yyyy-MM-dd HH:mm:ss").Value() : null,
+                        DepartureDate = item.Team.HasVal() && item.Team.ExitTime.Date.HasVal() ? item.Team.ExitTime.ToString("yyyy-MM-dd HH:mm:ss") : null,
                         DepartureAffirmUrl = item.Status != PersonnelStatus.InService ? _departureAffirmUrl : null,
-                        LeaderName = item.Team.TeamLeaderName.Value(),
-                        LeaderPhone = item.Team.TeamLeaderPhone.Value(),
-                        LeaderIdCardNum = item.Team.TeamLeaderIDNum?.ToUpper().Value(),
-                        PrincipalName = item.Team.BossName.Value(),
-                        PrincipalPhone = item.Team.BossPhone.Value(),
-                        PrincipalIdCard = item.Team.BossIdCardId?.ToUpper().Value(),
+                        LeaderName = item.Team?.TeamLeaderName.Value(),
+                        LeaderPhone = item.Team?.TeamLeaderPhone.Value(),
+                        LeaderIdCardNum = item.Team?.TeamLeaderIDNum?.ToUpper().Value(),
+                        PrincipalName = item.Team?.BossName.Value(),
+                        PrincipalPhone = item.Team?.BossPhone.Value(),
+                        PrincipalIdCard = item.Team?.BossIdCardId?.ToUpper().Value(),
                         Name = item.IDCard.Name.Value(),
                         IdCard = item.IDCard.IDNum?.ToUpper().Value(),
                         Gender = item.IDCard.Gender.GetText().Value(),
