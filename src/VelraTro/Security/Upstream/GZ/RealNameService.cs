@@ -109,7 +109,7 @@ namespace VelraTro.Security.Upstream.GZ
                 {
                     Project = new Request.Project
                     {
-                        ProjectId = (item.Id).ToString().Value(),
+                        ProjectId = item.Id.ToString().Value(),
                         ProjectName = item.Name.Value(),
                         PermitNumber = item.BuilderLicenseNum.Value(),
                         Description = item.Description.Value(),
@@ -261,7 +261,7 @@ namespace VelraTro.Security.Upstream.GZ
             {
                 PerAttendInfoRequest request = await SetPerAttendInfoRequestAsync(item, auth);
 
-                result = await RequestServerCommon2(request, auth);
+                result = await RequestServerCommon(request, auth);
             }
 
             await SyncWriteResult(result, item);
@@ -344,13 +344,13 @@ namespace VelraTro.Security.Upstream.GZ
             // Result stays null only if no request is made. At 100 items or fewer the one request
             // always sets it, and above 100 at least one chunk is sent.
             UpstreamResult result = null;
-            string guId = string.Empty;
+            string outId = string.Empty;
             // Both branches stamp the outgoing batch with a newly generated id. Items of the same
             // push therefore share an id only when they travel in the same request.
             if (current.Count <= 100)
             {
-                guId = Guid.NewGuid().ToString("N");
-                current.SetOutId(guId);
+                outId = Guid.NewGuid().ToString("N");
+                current.SetOutId(outId);
                 result = await RequestServerCommon(current, auth);
             }
             else
@@ -361,10 +361,10 @@ namespace VelraTro.Security.Upstream.GZ
 
                     if (data.HasVal())
                     {
-                        guId = Guid.NewGuid().ToString("N");
+                        outId = Guid.NewGuid().ToString("N");
                         ProvideSalaryInfoRequest model = new ProvideSalaryInfoRequest(data);
 
-                        model.SetOutId(guId);
+                        model.SetOutId(outId);
 
                         result = await RequestServerCommon(model, auth);
 
@@ -438,7 +438,7 @@ namespace VelraTro.Security.Upstream.GZ
             string generalContractorCode = item.CorpCode;
             string generalContractorName = item.CorpName;
             string educationalLevel = "其他";
-            string eleSchool = "不限";
+            string education = "不限";
             // An off-duty person with no exit time is given today as the exit date. This writes
             // into the caller's request object before any field is mapped.
             if (item.Status == PersonnelStatus.Off && item.ExitTime.IsEmpty())
@@ -460,39 +460,39 @@ namespace VelraTro.Security.Upstream.GZ
             {
                 case Education.Primary:
                     educationalLevel = "专科以下学历";
-                    eleSchool = "小学";
+                    education = "小学";
                     break;
                 case Education.Junior:
                     educationalLevel = "专科以下学历";
-                    eleSchool = "初级中学";
+                    education = "初级中学";
                     break;
                 case Education.High:
                     educationalLevel = "高中";
-                    eleSchool = "普通高中";
+                    education = "普通高中";
                     break;
                 case Education.Techni:
                     educationalLevel = "中专";
-                    eleSchool = "中等专科";
+                    education = "中等专科";
                     break;
                 case Education.Junio:
                     educationalLevel = "大专";
-                    eleSchool = "大学专科";
+                    education = "大学专科";
                     break;
                 case Education.Bachelo:
                     educationalLevel = "本科";
-                    eleSchool = "大学本科";
+                    education = "大学本科";
                     break;
                 case Education.Master:
                     educationalLevel = "硕士";
-                    eleSchool = "硕士";
+                    education = "硕士";
                     break;
                 case Education.Doctor:
                     educationalLevel = "博士";
-                    eleSchool = "博士";
+                    education = "博士";
                     break;
                 default:
                     educationalLevel = "其他";
-                    eleSchool = "不限";
+                    education = "不限";
                     break;
             }
             // Team names are prefixed with the corp name, where there is one, unless they already
@@ -522,7 +522,7 @@ namespace VelraTro.Security.Upstream.GZ
                         IdCard = item.IDCard.IDNum.ToUpper().Value(),
                         Gender = item.IDCard.Gender.GetText().Value(),
                         Academicdegree = educationalLevel.Value(),
-                        Education = eleSchool.Value(),
+                        Education = education.Value(),
                         DateOfBirth = item.IDCard.Birth.ToString("yyyy-MM-dd").Value(),
                         HeadPortrait = (item.Mugshot.HasVal() ? item.Mugshot.ImageAbsoluteUri() : item.IDCard.Photograph.ImageAbsoluteUri()).Value(),
                         Nation = item.IDCard.Nation.ToChinese().Value(),
@@ -542,7 +542,7 @@ namespace VelraTro.Security.Upstream.GZ
             }
             // Workers report their position name as the work type; everyone else is reported as
             // "管理人员".
-            string manageType = item.IdentityType == PersonnelIdentityType.Worker ? item.PositionName.Value() : "管理人员";
+            string workType = item.IdentityType == PersonnelIdentityType.Worker ? item.PositionName.Value() : "管理人员";
             {
                 ProjectPersonItem personItem = new ProjectPersonItem()
                 {
@@ -555,7 +555,7 @@ namespace VelraTro.Security.Upstream.GZ
                         ProjectId = item.ProjectId.Value(),
                         ProjectName = item.ProjectName.Value(),
                         TeamCaptain = item.IsTeamLeader.GetBooleanText(),
-                        WorkType = manageType,
+                        WorkType = workType,
                         ManageType = GetManageType(item),
                         EntryDate = item.EntryTime.Date.HasVal() ? item.EntryTime.ToString("yyyy-MM-dd HH:mm:ss").Value() : null,
                         ExitDate = item.ExitTime.Date.HasVal() ? item.ExitTime.ToString("yyyy-MM-dd HH:mm:ss").Value() : null,
@@ -586,7 +586,7 @@ namespace VelraTro.Security.Upstream.GZ
                         IdCard = item.IDCard.IDNum.ToUpper().Value(),
                         Gender = item.IDCard.Gender.GetText().Value(),
                         Academicdegree = educationalLevel.Value(),
-                        Education = eleSchool.Value(),
+                        Education = education.Value(),
                         DateOfBirth = item.IDCard.Birth.ToString("yyyy-MM-dd").Value(),
                         HeadPortrait = (item.Mugshot.HasVal() ? item.Mugshot.ImageAbsoluteUri() : item.IDCard.Photograph.ImageAbsoluteUri()).Value(),
                         Nation = item.IDCard.Nation.ToChinese().Value(),
@@ -641,7 +641,7 @@ namespace VelraTro.Security.Upstream.GZ
                         ProjectId = item.ProjectId.Value(),
                         ProjectName = item.ProjectName.Value(),
                         TeamCaptain = item.IsTeamLeader.GetBooleanText(),
-                        WorkType = manageType,
+                        WorkType = workType,
                         ManageType = GetManageType(item),
                         EntryDate = item.EntryTime.Date.HasVal() ? item.EntryTime.ToString("yyyy-MM-dd HH:mm:ss").Value() : null,
                         ExitDate = item.ExitTime.Date.HasVal() ? item.ExitTime.ToString("yyyy-MM-dd HH:mm:ss").Value() : null,
@@ -672,7 +672,7 @@ namespace VelraTro.Security.Upstream.GZ
                         IdCard = item.IDCard.IDNum?.ToUpper().Value(),
                         Gender = item.IDCard.Gender.GetText().Value(),
                         Academicdegree = educationalLevel.Value(),
-                        Education = eleSchool.Value(),
+                        Education = education.Value(),
                         DateOfBirth = item.IDCard.Birth.ToString("yyyy-MM-dd").Value(),
                         HeadPortrait = (item.Mugshot.HasVal() ? item.Mugshot.ImageAbsoluteUri() : item.IDCard.Photograph.ImageAbsoluteUri()).Value(),
                         Nation = item.IDCard.Nation.ToChinese().Value(),
@@ -691,12 +691,7 @@ namespace VelraTro.Security.Upstream.GZ
             }
         }
 
-        private async Task<UpstreamResultMessage> RequestServerCommon2<TReques>(TReques request, AuthInfo auth) where TReques : RequestBase
-        {
-            return await RequestServer(request, auth);
-        }
-
-        private Task<UpstreamResultMessage> RequestServerCommon<TReques>(TReques request, AuthInfo auth) where TReques : RequestBase
+        private Task<UpstreamResultMessage> RequestServerCommon<TRequest>(TRequest request, AuthInfo auth) where TRequest : RequestBase
         {
             return RequestServer(request, auth);
         }
@@ -776,7 +771,7 @@ namespace VelraTro.Security.Upstream.GZ
             request.Service = _service;
         }
 
-        private async Task<ResponseResult> RequestServerAsync<TReques>(TReques request, AuthInfo auth) where TReques : RequestBase
+        private async Task<ResponseResult> RequestServerAsync<TRequest>(TRequest request, AuthInfo auth) where TRequest : RequestBase
         {
             ResponseResult result = null;
             using (HttpClient client = _clientFactory.CreateClient(ProviderName))
@@ -792,7 +787,7 @@ namespace VelraTro.Security.Upstream.GZ
         /// <summary>
         /// Sends the request and turns the platform's answer into the result recorded per item.
         /// </summary>
-        private async Task<UpstreamResultMessage> RequestServer<TReques>(TReques request, AuthInfo auth) where TReques : RequestBase
+        private async Task<UpstreamResultMessage> RequestServer<TRequest>(TRequest request, AuthInfo auth) where TRequest : RequestBase
         {
             ResponseResult response = await RequestServerAsync(request, auth);
             return new UpstreamResultMessage
