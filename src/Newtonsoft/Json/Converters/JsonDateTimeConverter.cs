@@ -9,7 +9,7 @@ namespace Newtonsoft.Json.Converters
 {
     internal class JsonDateTimeConverter : DateTimeConverterBase
     {
-        private const string REGEX_NUMBERIC = @"^[+-]?[0-9]+$";
+        private const string REGEX_NUMERIC = @"^[+-]?[0-9]+$";
 
         public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
         {
@@ -78,7 +78,7 @@ namespace Newtonsoft.Json.Converters
                 DateTimeOffset dt = (DateTimeOffset)value;
                 if (dt.DateTime < SqlDateTime.MinValue.Value)
                 {
-                    dt = (DateTimeOffset)SqlDateTime.MinValue.Value;
+                    dt = SqlDateTime.MinValue.Value;
                 }
                 // Writes the offset's clock time and drops the offset itself, so two instants in
                 // different zones can produce the same text.
@@ -91,9 +91,9 @@ namespace Newtonsoft.Json.Converters
             writer.WriteValue(text);
         }
 
-        private bool IsNumeric(string helper)
+        private bool IsNumeric(string text)
         {
-            return new Regex(REGEX_NUMBERIC).IsMatch(helper);
+            return new Regex(REGEX_NUMERIC).IsMatch(text);
         }
 
         private DateTime ToDateTime(long ticks)

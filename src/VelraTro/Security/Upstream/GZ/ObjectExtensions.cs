@@ -14,7 +14,7 @@ namespace VelraTro.Security.Upstream.GZ
         public static string GetBooleanText(this bool val)
         {
             // Only true yields "是"; false yields "否".
-            if (val != true)
+            if (!val)
             {
                 return "否";
             }
